@@ -1,0 +1,20 @@
+using UnityEngine;
+
+//warps this object back to the other end of the level if it rolls off
+public class Mirrored : MonoBehaviour {
+
+    public float leftEdge = -24, rightEdge = 24;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Only x below -24 is checked; the object reappears at rightEdge with y and z kept.
+        if (transform.position.x < -24)
+        {
+            transform.position = new Vector3(rightEdge, transform.position.y, transform.position.z);
+        }
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SteadyRotation : MonoBehaviour {
+
+	public float angle;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		// This overwrites any other rotation of the object every frame.
+		transform.localRotation = new Quaternion(0, 0, 0, 0);
+
+	}
+}
