@@ -28,6 +28,8 @@ public class Bowling : MonoBehaviour {
 	float timeStill;
 
 	bool ballCalledRespawn;
+
+	Vector3 startingPosition;
 	// Use this for initialization
 	void Start () {
 		if (Application.loadedLevelName.Equals ("1")) {
@@ -36,16 +38,27 @@ public class Bowling : MonoBehaviour {
 		
 		}
 		GetComponent<Rigidbody> ().useGravity = false;
+		startingPosition = transform.position;
 	}
 	/// <summary>
 	/// Update keeps calling this every frame once a respawn condition holds; the flag makes sure
-	/// only one life is taken per ball.
+	/// only one life is taken per ball. While lives remain, the ball is back at its start, at rest.
 	/// </summary>
 	void respawn(){
 		if (!ballCalledRespawn) {
 		
-			GameObject.Find ("Main Camera").GetComponent<GameManager> ().respawnBall ();
+			GameManager mGameManager = GameObject.Find ("Main Camera").GetComponent<GameManager> ();
+			mGameManager.respawnBall ();
 			ballCalledRespawn = true;
+
+			if (mGameManager.lifes > 0) {
+				transform.position = startingPosition;
+				GetComponent<Rigidbody> ().velocity = Vector3.zero;
+				GetComponent<Rigidbody> ().useGravity = false;
+				launched = false;
+				timeStill = 0;
+				ballCalledRespawn = false;
+			}
 		
 		}
 	}

@@ -99,10 +99,32 @@ public class MainMenu : MonoBehaviour {
 	}
 
 
+    /// <summary>
+    /// The cheating balls clicked in step order unlock every level with one star.
+    /// </summary>
     public void cheat(int step)
     {
         if (step == currentCheat + 1)
         {
+            currentCheat = step;
+            if (step == FindObjectsOfType<CheatingBall>().Length)
+            {
+                for (int i = 1; i <= 58; i++)
+                {
+                    if (PlayerPrefs.GetInt(i.ToString(), 0) == 0)
+                    {
+                        PlayerPrefs.SetInt(i.ToString(), 1);
+                    }
+                }
+                for (int i = 0; i < lLevelSlots.Count; i++)
+                {
+                    lLevelSlots[i].changeLevel(lLevelSlots[i].level);
+                }
+            }
+        }
+        else
+        {
+            currentCheat = 0;
         }
     }
 }
