@@ -92,7 +92,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T> () {
@@ -419,7 +418,8 @@ namespace UnityEngine {
 					call (b, "Start");
 				}
 			}
-			if (mouseOver != null && mouseOver.activeInHierarchy) {
+			// OnMouseOver reaches only an object with a collider.
+			if (mouseOver != null && mouseOver.activeInHierarchy && mouseOver.GetComponent<Collider> () != null) {
 				foreach (MonoBehaviour b in mouseOver.GetComponents<MonoBehaviour> ()) {
 					call (b, "OnMouseOver");
 				}
