@@ -143,12 +143,12 @@ public class Bowling : MonoBehaviour {
 
 					goDirection.transform.localEulerAngles = new Vector3 (goDirection.transform.localEulerAngles.x, goDirection.transform.localEulerAngles.y, angle);
 
-					if (intensityX > intensityY) {
+					if (Mathf.Abs (intensityX) > Mathf.Abs (intensityY)) {
 					
-						shotIntensity.transform.localScale = new Vector3 (intensityX * 1.5f, intensityX * 1.5f, 1);
+						shotIntensity.transform.localScale = new Vector3 (Mathf.Abs (intensityX) * 1.5f, Mathf.Abs (intensityX) * 1.5f, 1);
 					} else {
 
-						shotIntensity.transform.localScale = new Vector3 (intensityY * 1.5f, intensityY * 1.5f, 1);
+						shotIntensity.transform.localScale = new Vector3 (Mathf.Abs (intensityY) * 1.5f, Mathf.Abs (intensityY) * 1.5f, 1);
 					
 					}
 				}

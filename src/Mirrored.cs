@@ -11,8 +11,8 @@ public class Mirrored : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Only x below -24 is checked; the object reappears at rightEdge with y and z kept.
-        if (transform.position.x < -24)
+        // Only x below leftEdge is checked; the object reappears at rightEdge with y and z kept.
+        if (transform.position.x < leftEdge)
         {
             transform.position = new Vector3(rightEdge, transform.position.y, transform.position.z);
         }

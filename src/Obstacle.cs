@@ -15,7 +15,7 @@ public class Obstacle : MonoBehaviour
     void Start()
     {
         startingPosition = transform.localPosition;
-        endingPosition = new Vector3(transform.localPosition.x + xMove, transform.localPosition.y + yMove, 0);
+        endingPosition = new Vector3(transform.localPosition.x + xMove, transform.localPosition.y + yMove, transform.localPosition.z);
     }
 
     // Update is called once per frame

@@ -13,7 +13,7 @@ public class SteadyRotation : MonoBehaviour {
 	void Update () {
 	
 		// This overwrites any other rotation of the object every frame.
-		transform.localRotation = new Quaternion(0, 0, 0, 0);
+		transform.localEulerAngles = new Vector3(0, 0, angle);
 
 	}
 }

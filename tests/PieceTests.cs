@@ -43,9 +43,10 @@ public class PieceTests : Play {
 		Assert.Equal (0.5f, (rotator.localEulerAngles.z - angle + 360) % 360, 3);
 
 		Transform steady = find ("steady").transform;
+		get<SteadyRotation> ("steady").angle = 30;
 		steady.localEulerAngles = new Vector3 (0, 0, 45);
 		run ("frames 1");
-		Assert.Equal (new Quaternion (0, 0, 0, 0), steady.localRotation);
+		Assert.Equal (30, steady.localEulerAngles.z, 3);
 
 		Assert.Equal (new Vector3 (1, 0, 0), get<Rigidbody> ("moving").velocity);
 
@@ -63,6 +64,12 @@ public class PieceTests : Play {
 		get<Obstacle> ("obstacle").repeat = false;
 		run ("frames 20");
 		Assert.Equal (6, find ("obstacle").transform.localPosition.x);
+
+		Application.LoadLevel ("5");
+		Engine.endFrame ();
+		find ("obstacle").transform.localPosition = new Vector3 (3, -2, 1);
+		run ("frames 12");
+		Assert.Equal (3, find ("obstacle").transform.localPosition.x);
 	}
 
 	[Fact]
