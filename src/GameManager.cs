@@ -86,9 +86,9 @@ public class GameManager : MonoBehaviour {
 
 	
 	}
-	void increaseTimeScale(int howMuch){
+	void setTimeScale(int scale){
 	
-		Time.timeScale = howMuch;
+		Time.timeScale = scale;
 
 	}
 
@@ -104,10 +104,10 @@ public class GameManager : MonoBehaviour {
 			// Toggles between 1 and 10; any other scale, such as 20 set while settling, returns to
 			// 1.
 			if (Time.timeScale == 1) {
-				increaseTimeScale (10);
+				setTimeScale (10);
 			} else {
 
-				increaseTimeScale (1);
+				setTimeScale (1);
 			}
 		
 		}
@@ -286,17 +286,17 @@ public class GameManager : MonoBehaviour {
 			if (sumVelocity == 0) {
 
 				// Back to normal speed so the score count-up runs in real time.
-				increaseTimeScale (1);
+				setTimeScale (1);
 				gameDone = true;
 				showFinishDialogue();
 
 			} else if (sumVelocity > 0 && sumVelocity < 1) {
 
-				increaseTimeScale (20);
+				setTimeScale (20);
 
 			} else if (sumVelocity > 1 && sumVelocity < 10) {
 
-				increaseTimeScale (10);
+				setTimeScale (10);
 
 			}
 
