@@ -253,13 +253,13 @@ public class GameManager : MonoBehaviour {
 		}
 	
 		// A threshold marker hides once the bar goes strictly past it.
-		if (slWinBar.value > star1 && goStar1.gameObject.activeSelf) {
+		if (slWinBar.value > star1 && goStar1.activeSelf) {
 			goStar1.SetActive (false);
 		}
-		if (slWinBar.value > star2 && goStar2.gameObject.activeSelf) {
+		if (slWinBar.value > star2 && goStar2.activeSelf) {
 			goStar2.SetActive (false);
 		}
-		if (slWinBar.value > star3 && goStar3.gameObject.activeSelf) {
+		if (slWinBar.value > star3 && goStar3.activeSelf) {
 			goStar3.SetActive (false);
 		}
 
