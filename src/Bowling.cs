@@ -177,9 +177,9 @@ public class Bowling : MonoBehaviour {
 
 				Debug.Log (power);
 
-				// Degrees to radians. Each axis is clamped to ±1.2, so power is at most 2.4 and
-				// the in-plane force at most 24000.
-				GetComponent<Rigidbody> ().AddForce (new Vector3 (modifier * power * Mathf.Cos (angle * 0.017453292f), modifier*power * Mathf.Sin (angle * 0.017453292f), 100*(initialZ - Input.mousePosition.z)));
+				// Each axis is clamped to ±1.2, so power is at most 2.4 and the in-plane force at most
+				// 24000.
+				GetComponent<Rigidbody> ().AddForce (new Vector3 (modifier * power * Mathf.Cos (angle * Mathf.Deg2Rad), modifier*power * Mathf.Sin (angle * Mathf.Deg2Rad), 100*(initialZ - Input.mousePosition.z)));
 
 				// Gravity stays off until release so the ball rests in place while aiming.
 				GetComponent<Rigidbody> ().useGravity = true;

@@ -230,6 +230,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public const float PI = MathF.PI;
+		public const float Deg2Rad = PI / 180;
 		public static float Abs (float f) { return MathF.Abs (f); }
 		public static float Round (float f) { return MathF.Round (f); }
 		public static float Atan2 (float y, float x) { return MathF.Atan2 (y, x); }
