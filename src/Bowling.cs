@@ -195,28 +195,28 @@ public class Bowling : MonoBehaviour {
 
 		// Drag is measured in fifths of the screen: on a 1000-pixel-wide screen a 100-pixel drag
 		// gives 0.5. The result is clamped to ±1.2.
-		float intensityyX = (initialX - Input.mousePosition.x) / (Screen.width/5);
-		float intensityyY = (initialY - Input.mousePosition.y) / (Screen.height/5);
+		intensityX = (initialX - Input.mousePosition.x) / (Screen.width/5);
+		intensityY = (initialY - Input.mousePosition.y) / (Screen.height/5);
 
-		if (intensityyX > 1 + margin) {
+		if (intensityX > 1 + margin) {
 		
-			intensityyX = 1 + margin;
+			intensityX = 1 + margin;
 
 		}
-		if (intensityyX < -(1 + margin)) {
+		if (intensityX < -(1 + margin)) {
 
-			intensityyX = -(1 + margin);
-
-		}
-
-		if (intensityyY > 1 + margin) {
-
-			intensityyY = 1 + margin;
+			intensityX = -(1 + margin);
 
 		}
-		if (intensityyY < -(1 + margin)) {
 
-			intensityyY = -(1 + margin);
+		if (intensityY > 1 + margin) {
+
+			intensityY = 1 + margin;
+
+		}
+		if (intensityY < -(1 + margin)) {
+
+			intensityY = -(1 + margin);
 
 		}
 
@@ -239,9 +239,6 @@ public class Bowling : MonoBehaviour {
 			angle = angle - 360;
 
 		}
-
-		intensityX = intensityyX;
-		intensityY = intensityyY;
 	}
 
 }
