@@ -36,9 +36,7 @@ public class DemoBallSpawner : MonoBehaviour {
 				// Parenting makes the balls move with the spawner.
 				mBall.transform.SetParent (this.transform);
 				// The upper bound is exclusive, so this picks 0–7 and matches the eight cases.
-				int r = Random.Range (0, 8);
-
-				switch (r) {
+				switch (Random.Range (0, 8)) {
 				case 0:
 					mBall.GetComponent<Renderer>().material = red;
 					break;
