@@ -10,7 +10,7 @@ public class DemoBall : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
-		Invoke ("goUp", 13);
+		Invoke ("startDiminishing", 13);
 		Invoke ("destroySelf", 15);
 	}
 
@@ -19,7 +19,7 @@ public class DemoBall : MonoBehaviour
 		Destroy (gameObject);
 	}
 
-	void goUp ()
+	void startDiminishing ()
 	{
 		diminish = true;
 	}
