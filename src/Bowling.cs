@@ -134,8 +134,6 @@ public class Bowling : MonoBehaviour {
 
 				if (ballClicked) {
 
-					Vector3 directionFacing = new Vector3 (initialX - Input.mousePosition.x, initialY - Input.mousePosition.y, initialZ - Input.mousePosition.z);
-		
 					calculateBallIntensity (Input.mousePosition);
 
 					float power = Mathf.Abs (intensityX) + Mathf.Abs (intensityY);
