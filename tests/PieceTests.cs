@@ -65,6 +65,7 @@ public class PieceTests : Play {
 		run ("frames 20");
 		Assert.Equal (6, find ("obstacle").transform.localPosition.x);
 
+		// Not load: the obstacle is placed before its first frame, so its Start keeps z 1.
 		Application.LoadLevel ("5");
 		Engine.endFrame ();
 		find ("obstacle").transform.localPosition = new Vector3 (3, -2, 1);
